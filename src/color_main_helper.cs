@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class color_main_helper : MonoBehaviour 
+{
+	// Use this for initialization
+	void Start () {
+		// Needs a Text component on this object.
+		this.gameObject.GetComponent<Text>().color = constants.color_main();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}
