@@ -3241,13 +3241,13 @@ public class game_controller : MonoBehaviour
             if (GUI.gameObject.transform.GetChild(i).name.Equals("language_btn"))
             {
                 //get current langguage reference for unity id string
-                string result = string_localized.LIST_LANGUAGE_OBJ[0].name;
+                string result = string_localized.LIST_LANGUAGE_OBJ[0].languageDisplayName;
                 // Starts at 1 because entry 0 is already the fallback language name.
                 for (int j = 1; j < string_localized.LIST_LANGUAGE_OBJ.Count; j++)
                 {
-                    if (string_localized.LIST_LANGUAGE_OBJ[j].unity_id.Equals(string_localized.language_selected))
+                    if (string_localized.LIST_LANGUAGE_OBJ[j].languageKey.Equals(string_localized.language_selected))
                     {
-                        result = string_localized.LIST_LANGUAGE_OBJ[j].name;
+                        result = string_localized.LIST_LANGUAGE_OBJ[j].languageDisplayName;
                     }
                 }
                 helper.get_child(GUI.gameObject.transform.GetChild(i).gameObject, "Text").GetComponent<Text>().text = System.Threading.Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(result);

@@ -62,7 +62,7 @@ public class language_popup_obj : MonoBehaviour
 			if (this.gameObject.transform.GetChild (i).transform.name.Equals ("language_txt")) {
 				// When the first listed language is selected the label is just "language";
 				// otherwise the localized name comes first with "(language)" after it.
-				string language_txt = string_localized.language_selected.Equals (string_localized.LIST_LANGUAGE_OBJ [0].unity_id)?"language":string_localized.language()+" (language)";
+				string language_txt = string_localized.language_selected.Equals (string_localized.LIST_LANGUAGE_OBJ [0].languageKey)?"language":string_localized.language()+" (language)";
 				this.gameObject.transform.GetChild (i).gameObject.GetComponent<Text> ().text = Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(language_txt);
 			}
 
@@ -73,16 +73,16 @@ public class language_popup_obj : MonoBehaviour
 			// Matches any child whose name contains "Button"; each match takes the next language,
 			// so extra matches would move out of the list's range.
 			if (this.gameObject.transform.GetChild (i).transform.name.Contains("Button")) {
-				helper.get_child (this.gameObject.transform.GetChild (i).gameObject, "Text").GetComponent<Text> ().text = Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(string_localized.LIST_LANGUAGE_OBJ[language_item_index].name);
+				helper.get_child (this.gameObject.transform.GetChild (i).gameObject, "Text").GetComponent<Text> ().text = Thread.CurrentThread.CurrentCulture.TextInfo.ToTitleCase(string_localized.LIST_LANGUAGE_OBJ[language_item_index].languageDisplayName);
 
-				bool is_language_item_selected = string_localized.language_selected.Equals(string_localized.LIST_LANGUAGE_OBJ[language_item_index].unity_id);
+				bool is_language_item_selected = string_localized.language_selected.Equals(string_localized.LIST_LANGUAGE_OBJ[language_item_index].languageKey);
 				helper.get_child (this.gameObject.transform.GetChild (i).gameObject, "selected").SetActive (is_language_item_selected);
 
 				// Each init call adds another language_obj, but GetComponent returns the first
 				// one, which keeps the same unity_id since the order does not change.
 				this.gameObject.transform.GetChild (i).gameObject.AddComponent<language_obj>();
 				language_obj lo = this.gameObject.transform.GetChild (i).gameObject.GetComponent<language_obj>();
-				lo.unity_id = string_localized.LIST_LANGUAGE_OBJ[language_item_index].unity_id;
+				lo.unity_id = string_localized.LIST_LANGUAGE_OBJ[language_item_index].languageKey;
 				// Old listeners are removed first because init runs again after every pick, which
 				// would otherwise stack handlers.
 				this.gameObject.transform.GetChild (i).gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
