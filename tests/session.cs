@@ -105,8 +105,8 @@ public class session
 		get { return gc.get_money_unit(); }
 	}
 
-	/// <summary>Answers the open parental gate, rightly or not.</summary>
-	public void answer_gate(bool is_right = true)
+	/// <summary>Answers the open parental gate, rightly or not; with no frame after, when asked.</summary>
+	public void answer_gate(bool is_right = true, bool is_frame_after = true)
 	{
 		Match m = Regex.Match(text("parental_gates_popup(Clone)/question_txt"), @"(\d+) x (\d+)");
 		int product = int.Parse(m.Groups[1].Value) * int.Parse(m.Groups[2].Value);
@@ -115,7 +115,14 @@ public class session
 			string answer = "parental_gates_popup(Clone)/answer_" + i;
 			if ((text(answer + "/Text") == "" + product) == is_right)
 			{
-				run("click " + answer);
+				if (is_frame_after)
+				{
+					run("click " + answer);
+				}
+				else
+				{
+					find(answer).GetComponent<Button>().onClick.Invoke();
+				}
 				return;
 			}
 		}
