@@ -339,14 +339,27 @@ public class player
 			return "no " + (piece == null ? "free piece " + piece_name : "open shadow " + target_name);
 		}
 		Camera camera = Camera.main;
-		Vector3 from = camera.WorldToScreenPoint(piece.transform.position);
-		Vector3 to = camera.WorldToScreenPoint(target.transform.position);
-		GameObject gui = GameObject.Find("GUI");
-		GameObject cover = gui == null ? null : top_at(gui, new Vector2(from.x - Screen.width / 2, from.y - Screen.height / 2));
+		Vector3 centre = camera.WorldToScreenPoint(piece.transform.position);
+		Vector3 move = camera.WorldToScreenPoint(target.transform.position) - centre;
+		Vector3 from = Vector3.zero;
+		GameObject cover = null;
+		foreach (Vector2 side in new Vector2[] { Vector2.zero, new Vector2(-1, 1), new Vector2(1, 1), new Vector2(-1, -1), new Vector2(1, -1) })
+		{
+			// The piece is taken where no UI object covers it: its centre, else near a corner.
+			Vector3 extents = piece.GetComponent<SpriteRenderer>().bounds.extents * 0.7f;
+			from = camera.WorldToScreenPoint(piece.transform.position + new Vector3(side.x * extents.x, side.y * extents.y, 0));
+			GameObject gui = GameObject.Find("GUI");
+			cover = gui == null ? null : top_at(gui, new Vector2(from.x - Screen.width / 2, from.y - Screen.height / 2));
+			if (cover == null)
+			{
+				break;
+			}
+		}
 		if (cover != null)
 		{
 			return "blocked by " + path_of(cover);
 		}
+		Vector3 to = from + move;
 		PointerEventData data = new PointerEventData();
 		Input.mousePosition = from;
 		each<IBeginDragHandler>(piece, h => h.OnBeginDrag(data));

@@ -272,10 +272,10 @@ public class scene
 		button(play, "replay_btn", "", -250, -400, 260, 100).SetActive(false);
 		button(play, "help_btn", "", 860, -440, 160, 100);
 		button(play, "settings_btn", null, -560, 480, 100, 100).SetActive(false);
-		GameObject remove_ads_btn = button(play, "remove_ads_btn", "", 620, 480, 300, 80);
+		GameObject remove_ads_btn = button(play, "remove_ads_btn", "", -200, 480, 300, 80);
 		text(remove_ads_btn, "price_txt", "", 100, 0, 100, 60);
 		remove_ads_btn.SetActive(false);
-		button(play, "pause_btn", null, 880, 480, 100, 100).SetActive(false);
+		button(play, "pause_btn", null, 300, 480, 100, 100).SetActive(false);
 		button(play, "resume_btn", null, 0, 0, 200, 200);
 		gc.play_popup = play;
 

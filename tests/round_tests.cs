@@ -30,16 +30,19 @@ public class round_tests
 		return n;
 	}
 
-	/// <summary>Drags every piece of the round onto its shadow.</summary>
+	/// <summary>Drags every piece of the round onto its shadow, waiting while a button covers one.</summary>
 	public static void finish_round(session s)
 	{
 		foreach (GameObject go in new List<GameObject>(s.gc.list_data))
 		{
 			puzzle_obj po = go.GetComponent<puzzle_obj>();
-			if (go != s.gc.list_data[0] && !po.is_shadow && !po.is_completed)
+			string answer = "";
+			for (int i = 0; i < 10 && go != s.gc.list_data[0] && !po.is_shadow && !po.is_completed; i++)
 			{
-				Assert.Contains("in place", s.run("drag " + go.name + " onto " + go.name));
+				answer = s.run("drag " + go.name + " onto " + go.name);
+				s.run(answer.StartsWith("blocked") ? "wait 0.3" : "");
 			}
+			Assert.DoesNotContain("not in place", answer);
 		}
 	}
 

@@ -88,6 +88,7 @@ public class server_tests
 	{
 		session s = new session();
 		s.close_new_user_gifts();
+		s.gc.set_money_unit(110);
 		s.run("click next_page_btn", "tap map_item(Clone)#13", "click buy_popup(Clone)/buy_btn", "click buy_popup(Clone)/share_btn");
 		s.answer_gate(true, false);
 		Assert.Equal("Please wait...", s.find("loading_popup(Clone)").GetComponent<loading_obj>().message);
@@ -98,6 +99,7 @@ public class server_tests
 
 		session offline = new session(server_url: dead_server_url());
 		offline.close_new_user_gifts();
+		offline.gc.set_money_unit(110);
 		offline.run("click next_page_btn", "tap map_item(Clone)#13", "click buy_popup(Clone)/buy_btn", "click buy_popup(Clone)/share_btn");
 		offline.answer_gate();
 		offline.run("wait 0.1");

@@ -89,20 +89,23 @@ namespace UnityEngine
 			get { return (float)Screen.width / Screen.height; }
 		}
 
-		/// <summary>The first active camera of the scene.</summary>
+		static Camera main_camera;
+
+		/// <summary>The first active camera of the scene, kept while it stays active.</summary>
 		public static Camera main
 		{
 			get
 			{
+				if (main_camera != null && main_camera.isActiveAndEnabled)
+				{
+					return main_camera;
+				}
+				main_camera = null;
 				foreach (GameObject go in engine.scene_objects(false))
 				{
-					Camera camera = go.GetComponent<Camera>();
-					if (camera != null)
-					{
-						return camera;
-					}
+					main_camera = main_camera ?? go.GetComponent<Camera>();
 				}
-				return null;
+				return main_camera;
 			}
 		}
 
