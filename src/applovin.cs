@@ -36,8 +36,7 @@ public class applovin : MonoBehaviour {
 
     public void show_interstitial()
     {
-       
-
+        AppLovin.ShowInterstitial();
     }
 
     public void test() { }

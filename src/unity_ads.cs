@@ -29,6 +29,7 @@ public class unity_ads : MonoBehaviour {
         if (Advertisement.IsReady(zone))
         {
             Advertisement.Show(zone, options);
+            StartCoroutine(WaitForAd());
         }
     }
 

@@ -100,7 +100,7 @@ namespace UnityEngine
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
 				if (body != null)
 				{
-					body.step(step);
+					body.step(Time.deltaTime);
 				}
 			}
 			each(behaviours, "Update");

@@ -1,5 +1,6 @@
 // Stand-in for the AppLovin plug-in: no ad network here. After InitializeSdk with a key an
-// interstitial counts as preloaded; showing the banner is reported with engine.say.
+// interstitial counts as preloaded; showing the banner or an interstitial is reported with
+// engine.say.
 using UnityEngine;
 
 public static class AppLovin
@@ -33,6 +34,14 @@ public static class AppLovin
 		{
 			is_banner_shown = false;
 			engine.say("AD: AppLovin banner hidden");
+		}
+	}
+
+	public static void ShowInterstitial()
+	{
+		if (is_initialized)
+		{
+			engine.say("AD: AppLovin interstitial shown");
 		}
 	}
 
