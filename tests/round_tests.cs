@@ -31,7 +31,7 @@ public class round_tests
 	}
 
 	/// <summary>Drags every piece of the round onto its shadow, waiting while a button covers one.</summary>
-	public static void finish_round(session s)
+	internal static void finish_round(session s)
 	{
 		foreach (GameObject go in new List<GameObject>(s.gc.list_data))
 		{

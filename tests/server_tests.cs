@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Http;
 using System.Text.Json;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -84,7 +85,7 @@ public class server_tests
 	}
 
 	[Fact]
-	public void sharing_shows_a_loading_popup_then_shares_the_link_of_a_page_the_server_keeps_or_says_there_is_no_connection()
+	public async Task sharing_shows_a_loading_popup_then_shares_the_link_of_a_page_the_server_keeps_or_says_there_is_no_connection()
 	{
 		session s = new session();
 		s.close_new_user_gifts();
@@ -94,7 +95,7 @@ public class server_tests
 		Assert.Equal("Please wait...", s.find("loading_popup(Clone)").GetComponent<loading_obj>().message);
 		s.run("wait 0.1");
 		Assert.Null(s.find("loading_popup(Clone)"));
-		string page = new HttpClient().GetStringAsync(shared_link()).Result;
+		string page = await new HttpClient().GetStringAsync(shared_link());
 		Assert.Contains("CONGRATULATIONS! Unlocked successfully: 110 Diamonds - CLICK TO SEE", page);
 
 		session offline = new session(server_url: dead_server_url());

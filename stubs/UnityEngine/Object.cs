@@ -142,7 +142,7 @@ namespace UnityEngine
 
 		static bool is_serialized(FieldInfo field)
 		{
-			if (field.IsInitOnly || field.IsLiteral || (field.Attributes & FieldAttributes.NotSerialized) != 0)
+			if (field.IsInitOnly || field.IsLiteral || field.IsDefined(typeof(NonSerializedAttribute)))
 			{
 				return false;
 			}
