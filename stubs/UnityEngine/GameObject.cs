@@ -354,12 +354,6 @@ namespace UnityEngine
 			set { m_anchor_max = value; }
 		}
 
-		public Vector2 anchoredPosition
-		{
-			get { return m_anchored_position; }
-			set { m_anchored_position = value; }
-		}
-
 		public Vector2 sizeDelta
 		{
 			get { return m_size_delta; }

@@ -64,7 +64,7 @@ namespace UnityEngine
 		/// </summary>
 		public static T Instantiate<T>(T original, Transform parent) where T : Object
 		{
-			GameObject source = original is Component ? ((Component)(Object)original).gameObject : (GameObject)(Object)original;
+			GameObject source = (GameObject)(Object)original;
 			Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			GameObject copy = copy_objects(source, map);
 			foreach (KeyValuePair<object, object> pair in new List<KeyValuePair<object, object>>(map))
@@ -84,7 +84,7 @@ namespace UnityEngine
 				engine.add_root(copy);
 			}
 			engine.awake_tree(copy);
-			return original is Component ? (T)map[original] : (T)(Object)copy;
+			return (T)(Object)copy;
 		}
 
 		/// <summary>Takes effect at the end of the frame.</summary>

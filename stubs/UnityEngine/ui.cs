@@ -158,7 +158,7 @@ namespace UnityEngine.UI
 
 	public class Outline : UIBehaviour
 	{
-		[SerializeField] Color m_effect_color = Color.black;
+		[SerializeField] Color m_effect_color = new Color(0, 0, 0);
 
 		public Color effectColor
 		{

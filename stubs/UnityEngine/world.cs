@@ -160,7 +160,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Moved each frame by plain integration: gravity and the forces added since.</summary>
+	/// <summary>Moved each frame by plain integration (mass 1): gravity and the forces added since.</summary>
 	public class Rigidbody2D : Component
 	{
 		static readonly Vector2 gravity = new Vector2(0, -9.81f);
@@ -169,7 +169,6 @@ namespace UnityEngine
 		public float gravityScale { get; set; } = 1;
 		public Vector2 velocity { get; set; }
 		public bool freezeRotation { get; set; }
-		public float mass { get; set; } = 1;
 
 		public void AddForce(Vector2 added)
 		{
@@ -178,7 +177,7 @@ namespace UnityEngine
 
 		internal void step(float seconds)
 		{
-			velocity += (gravity * gravityScale + force / mass) * seconds;
+			velocity += (gravity * gravityScale + force) * seconds;
 			force = Vector2.zero;
 			transform.position += (Vector3)(velocity * seconds);
 		}
