@@ -86,7 +86,8 @@ namespace UnityEngine
 			Time.deltaTime = step * Time.timeScale;
 			Time.time += Time.deltaTime;
 
-			List<MonoBehaviour> behaviours = active_behaviours();
+			IEnumerable<GameObject> objects = scene_objects(false);
+			List<MonoBehaviour> behaviours = active_behaviours(objects);
 			foreach (MonoBehaviour mb in behaviours)
 			{
 				if (!mb.is_started && is_running(mb))
@@ -95,7 +96,7 @@ namespace UnityEngine
 					call(mb, "Start");
 				}
 			}
-			foreach (GameObject go in scene_objects(false))
+			foreach (GameObject go in objects)
 			{
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
 				if (body != null)
@@ -183,10 +184,10 @@ namespace UnityEngine
 			}
 		}
 
-		static List<MonoBehaviour> active_behaviours()
+		static List<MonoBehaviour> active_behaviours(IEnumerable<GameObject> objects)
 		{
 			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach (GameObject go in scene_objects(false))
+			foreach (GameObject go in objects)
 			{
 				foreach (Component component in go.components)
 				{
