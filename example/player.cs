@@ -202,32 +202,21 @@ public class player
 			press(target);
 			return "tapped " + path_of(target) + " (on top of " + path + ")";
 		}
-		if (handler_of(target) == null)
+		GameObject handler = handler_of(target);
+		if (handler == null)
 		{
 			return "nothing to tap on " + path;
 		}
-		press(handler_of(target));
-		return "tapped " + path_of(handler_of(target));
+		press(handler);
+		return "tapped " + path_of(handler);
 	}
 
 	/// <summary>Pointer down and up on the handlers, then the button's click.</summary>
 	static void press(GameObject go)
 	{
 		PointerEventData data = new PointerEventData();
-		foreach (Component component in go.GetComponents<Component>())
-		{
-			if (component is IPointerDownHandler)
-			{
-				call(() => ((IPointerDownHandler)component).OnPointerDown(data));
-			}
-		}
-		foreach (Component component in go.GetComponents<Component>())
-		{
-			if (component is IPointerUpHandler)
-			{
-				call(() => ((IPointerUpHandler)component).OnPointerUp(data));
-			}
-		}
+		each<IPointerDownHandler>(go, h => h.OnPointerDown(data));
+		each<IPointerUpHandler>(go, h => h.OnPointerUp(data));
 		Button button = go.GetComponent<Button>();
 		if (button != null && button.IsActive())
 		{
