@@ -28,7 +28,7 @@ public class server_v1
 
 		request_result rr = new request_result();
 		rr.is_success = task.Status == TaskStatus.RanToCompletion;
-		rr.data = rr.is_success ? task.Result : task.Exception.GetBaseException().Message;
+		rr.data = rr.is_success ? task.Result : task.IsCanceled ? "The request timed out" : task.Exception.GetBaseException().Message;
 		callback(rr);
 	}
 

@@ -150,7 +150,7 @@ public class round_tests
 
 		s.run("click help_btn");
 		Assert.Equal(diamonds - 1, s.diamonds);
-		s.run("wait " + (10.2f - Time.time));
+		s.run("wait " + (10.2f - Time.time).ToString(System.Globalization.CultureInfo.InvariantCulture));
 		GameObject hint = helper.get_child(pieces(s, "puzzle_1", false)[0].gameObject, "help_pointer(Clone)");
 		Assert.True(hint.GetComponent<help_obj>().is_show_position);
 

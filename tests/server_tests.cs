@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
@@ -98,15 +101,34 @@ public class server_tests
 		string page = await new HttpClient().GetStringAsync(shared_link());
 		Assert.Contains("CONGRATULATIONS! Unlocked successfully: 110 Diamonds - CLICK TO SEE", page);
 
-		session offline = new session(server_url: dead_server_url());
-		offline.close_new_user_gifts();
-		offline.gc.set_money_unit(110);
-		offline.run("click next_page_btn", "tap map_item(Clone)#13", "click buy_popup(Clone)/buy_btn", "click buy_popup(Clone)/share_btn");
-		offline.answer_gate();
-		offline.run("wait 0.1");
-		Assert.Equal("No internet connection, please check...", offline.text("message_popup(Clone)/message_txt"));
-		Assert.Null(shared_link());
-		offline.no_errors();
+		// A refused connection, then one the server accepts and never answers (timed out).
+		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		try
+		{
+			foreach (bool is_answer_lost in new[] { false, true })
+			{
+				session offline = new session(server_url: dead_server_url());
+				if (is_answer_lost)
+				{
+					server_v1.base_url = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/";
+					typeof(server_v1).GetField("client", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new HttpClient { Timeout = TimeSpan.FromSeconds(0.5) });
+				}
+				offline.close_new_user_gifts();
+				offline.gc.set_money_unit(110);
+				offline.run("click next_page_btn", "tap map_item(Clone)#13", "click buy_popup(Clone)/buy_btn", "click buy_popup(Clone)/share_btn");
+				offline.answer_gate();
+				offline.run("wait 0.1");
+				Assert.Null(offline.find("loading_popup(Clone)"));
+				Assert.Equal("No internet connection, please check...", offline.text("message_popup(Clone)/message_txt"));
+				Assert.Null(shared_link());
+				offline.no_errors();
+			}
+		}
+		finally
+		{
+			silent.Stop();
+		}
 	}
 
 	[Fact]
