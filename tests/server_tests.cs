@@ -1,9 +1,9 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
 using UnityEngine;
