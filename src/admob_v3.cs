@@ -246,6 +246,7 @@ public class admob_v3 : MonoBehaviour {
         if (this.interstitial != null)
         {
              interstitial.Destroy();
+             interstitial = null;
             Debug.Log("hide ads interstitial");
         }
     }

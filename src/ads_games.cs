@@ -135,7 +135,8 @@ public class ads_games : MonoBehaviour {
 
     public void refresh()
     {
-        // With nothing to promote, an object named ads_panel removes itself.
+        // With nothing to promote, an object named ads_panel removes itself and any other is left
+        // as it is.
         if (list.Count == 0 )
         {
             if ( name.Equals("ads_panel"))
@@ -144,7 +145,7 @@ public class ads_games : MonoBehaviour {
                 print("NO ADS AVAILABLE");
                 return;
             }
-           
+            return;
         }
 
        

@@ -21,7 +21,7 @@ public class game_model : MonoBehaviour
 		list.Add (sprite_with_rect);
 
 		//Split 2 right top
-		Rect rect2 = new Rect ((int)sprite_data.rect.width - (int)sprite_data.rect.width / 2, (int)sprite_data.rect.height/2, (int)sprite_data.rect.width - (int)sprite_data.rect.width/2, (int)sprite_data.rect.height/2);
+		Rect rect2 = new Rect ((int)sprite_data.rect.width / 2, (int)sprite_data.rect.height/2, (int)sprite_data.rect.width - (int)sprite_data.rect.width/2, (int)sprite_data.rect.height/2);
 		Sprite sprite_with_rect2 = Sprite.Create (sprite_data.texture, rect2, new Vector2(0.5f, 0.5f));
 		list.Add (sprite_with_rect2);
 
@@ -31,7 +31,7 @@ public class game_model : MonoBehaviour
 		list.Add (sprite_with_rect3);
 
 		//Split 4 right bottom
-		Rect rect4 = new Rect ((int)sprite_data.rect.width - (int)sprite_data.rect.width/2, 0, (int)sprite_data.rect.width - (int)sprite_data.rect.width/2, (int)sprite_data.rect.height - (int)sprite_data.rect.height/2);
+		Rect rect4 = new Rect ((int)sprite_data.rect.width/2, 0, (int)sprite_data.rect.width - (int)sprite_data.rect.width/2, (int)sprite_data.rect.height - (int)sprite_data.rect.height/2);
 		Sprite sprite_with_rect4 = Sprite.Create (sprite_data.texture, rect4, new Vector2(0.5f, 0.5f));
 		list.Add (sprite_with_rect4);
 

@@ -200,7 +200,10 @@ public class helper : MonoBehaviour
 	public static Color color_from_hex(string hex_color)
 	{
 		Color color = Color.grey;
-		ColorUtility.TryParseHtmlString(hex_color, out color);
+		if (!ColorUtility.TryParseHtmlString(hex_color, out color))
+		{
+			color = Color.grey;
+		}
 		return color;
 	}
 

@@ -39,13 +39,13 @@ public class puzzle_obj : MonoBehaviour , IBeginDragHandler, IDragHandler, IEndD
 
     void Update()
     {
-        // Euler z is reported in 0..360, so the "< -30" branch never runs; any tilt past 30
-        // degrees, including a small negative tilt read as about 350, snaps back upright.
-        if (this.transform.rotation.eulerAngles.z > 30)
+        // Euler z is reported in 0..360, so it is read as a turn in -180..180: a tilt past 30
+        // degrees either way snaps back upright.
+        if (Mathf.DeltaAngle(0, this.transform.rotation.eulerAngles.z) > 30)
         {
             set_vertical_original();
         }
-        else if (this.transform.rotation.eulerAngles.z < -30)
+        else if (Mathf.DeltaAngle(0, this.transform.rotation.eulerAngles.z) < -30)
         {
             set_vertical_original();
         }

@@ -228,6 +228,7 @@ public class settings_obj : MonoBehaviour
 
         // The volume at open is the baseline for the music analytics check in OnDestroy.
         init_music_value = gc.get_music_volume();
+        music_value = init_music_value;
 
         init_();
 

@@ -103,6 +103,21 @@ public class round_tests
 	}
 
 	[Fact]
+	public void a_picture_of_odd_width_is_cut_into_quarters_inside_it()
+	{
+		session s = new session();
+		s.close_new_user_gifts();
+		s.gc.game_data_instance.characters[0].main = Sprite.Create(new Texture2D(301, 300), new Rect(0, 0, 301, 300), new Vector2(0.5f, 0.5f));
+		s.run("tap map_item(Clone)#1", "tap map_item(Clone)#1");
+		for (int i = 1; i <= 4; i++)
+		{
+			Rect rect = pieces(s, "puzzle_" + i, true)[0].GetComponent<SpriteRenderer>().sprite.rect;
+			Assert.True(rect.x + rect.width <= 301, rect.ToString());
+		}
+		s.no_errors();
+	}
+
+	[Fact]
 	public void each_piece_snaps_onto_its_shadow_and_the_last_brings_the_falling_letters_and_the_win_bonus()
 	{
 		session s = new session();

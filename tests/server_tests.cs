@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -84,6 +85,25 @@ public class server_tests
 		s.run("click ads_panel/store_btn");
 		s.answer_gate();
 		Assert.Contains("OPEN URL " + shown.chplay_url, engine.log);
+		s.no_errors();
+	}
+
+	[Fact]
+	public void with_every_family_game_installed_a_pause_panel_of_another_name_is_left_as_it_is()
+	{
+		string device_id = "device_" + Guid.NewGuid().ToString("N");
+		session s = new session(device_id: device_id);
+		foreach (game g in new List<game>(ads_games.list))
+		{
+			s = new session(device_id: device_id, bundle_id: g.id_bundle);
+		}
+		Assert.Empty(ads_games.list);
+
+		s.close_new_user_gifts();
+		s.run("tap map_item(Clone)#1", "wait 1.5");
+		helper.get_child(s.find("play_popup(Clone)"), "ads_panel").name = "ads_panel (1)";
+		s.run("click pause_btn", "wait 0.5");
+		Assert.NotNull(s.find("play_popup(Clone)/pause_panel"));
 		s.no_errors();
 	}
 

@@ -180,6 +180,8 @@ namespace UnityEngine
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Clamp01(float f) { return f < 0 ? 0 : (f > 1 ? 1 : f); }
+		/// <summary>The shortest turn from current to target, in -180..180.</summary>
+		public static float DeltaAngle(float current, float target) { float d = ((target - current) % 360 + 360) % 360; return d > 180 ? d - 360 : d; }
 	}
 
 	public static class Random
