@@ -30,7 +30,7 @@ public class feature_data {
 		get{
 			// Only a stored value of exactly 1 counts as bought; a missing key reads as 0, so any
 			// other number reads as not bought.
-			return PlayerPrefs.GetInt(id_code, 0) == 1;
+			return PlayerPrefs.GetInt(id_code, constants.FEATURE_NOT_PAID) == constants.FEATURE_PAID;
 		}
 	}
 
@@ -38,13 +38,13 @@ public class feature_data {
 	{
 		// The bought flag is kept under id_code itself, so two features sharing an id share one
 		// flag.
-		PlayerPrefs.SetInt(id_code, 1);
+		PlayerPrefs.SetInt(id_code, constants.FEATURE_PAID);
 	}
 
 	public void clear()
 	{
 		// Writes 0 rather than deleting the key; is_paid reads both the same.
-		PlayerPrefs.SetInt(id_code, 0);
+		PlayerPrefs.SetInt(id_code, constants.FEATURE_NOT_PAID);
 	}
 
 }

@@ -328,7 +328,7 @@ public class game_controller : MonoBehaviour
         // True until NEW_USER_BONUS has been set to a non-zero value.
         get
         {
-            return PlayerPrefs.GetInt("NEW_USER_BONUS", 0) == 0;
+            return PlayerPrefs.GetInt(constants.FIRST_INSTALL, 0) == 0;
         }
     }
 
@@ -347,16 +347,16 @@ public class game_controller : MonoBehaviour
             {
                 print("detect FIRST_INSTALL");
                 bonus_new_user();
-                PlayerPrefs.SetInt("NEW_USER_BONUS", 1);
+                PlayerPrefs.SetInt(constants.FIRST_INSTALL, 1);
             }
         }
     }
 
     public void clear_game_data()
     {
-        PlayerPrefs.SetInt("DIAMOND", 0);
+        PlayerPrefs.SetInt(constants.MONEY, 0);
         update_money_UI();
-        PlayerPrefs.SetInt("LIFE", 0);
+        PlayerPrefs.SetInt(constants.LIFE, 0);
         update_life_UI();
         game_model.CHARACTER_PAID_DATA_STR = string.Empty;
         init_characters();
@@ -388,7 +388,7 @@ public class game_controller : MonoBehaviour
     {
         // Falls back to alphabets_1 when the saved id matches no feature entry. The numbers lookup
         // below falls back to numbers_1 in the same way.
-        string id_code = PlayerPrefs.GetString("FEATURE_ALPHABET_SELECTED", "ALPHABET 1");
+        string id_code = PlayerPrefs.GetString(constants.FEATURE_ALPHABET_SELECTED, constants.FEATURE_ALPHABET_DEFAULT);
         IEnumerator enumerator = game_data_instance.list_feature_settings().GetEnumerator();
         while (enumerator.MoveNext())
         {
@@ -405,7 +405,7 @@ public class game_controller : MonoBehaviour
     List<Sprite> get_numbers_selected()
     {
 
-        string id_code = PlayerPrefs.GetString("FEATURE_NUMBER_SELECTED", "NUMBER 1");
+        string id_code = PlayerPrefs.GetString(constants.FEATURE_NUMBER_SELECTED, constants.FEATURE_NUMBER_DEFAULT);
         IEnumerator enumerator = game_data_instance.list_feature_settings().GetEnumerator();
         while (enumerator.MoveNext())
         {
@@ -433,7 +433,7 @@ public class game_controller : MonoBehaviour
         }
         int i = 0;
         // A missing key reads as 0, which selects the first character.
-        int item_index_selected = PlayerPrefs.GetInt("MAP_ITEM_SELECT_INDEX");
+        int item_index_selected = PlayerPrefs.GetInt(constants.MAP_ITEM_SELECT_INDEX);
         unselect_items();
         foreach (GameObject child in list_map_items)
         {
@@ -457,7 +457,7 @@ public class game_controller : MonoBehaviour
 
     public character get_character_selected()
     {
-        int item_index_selected = PlayerPrefs.GetInt("MAP_ITEM_SELECT_INDEX");
+        int item_index_selected = PlayerPrefs.GetInt(constants.MAP_ITEM_SELECT_INDEX);
         // A saved index past the end of the list falls back to the first character.
         if (item_index_selected >= characters.Count)
         {
@@ -469,14 +469,14 @@ public class game_controller : MonoBehaviour
 
     public void set_character_selected_back()
     {
-        int item_index_selected = PlayerPrefs.GetInt("MAP_ITEM_SELECT_INDEX");
+        int item_index_selected = PlayerPrefs.GetInt(constants.MAP_ITEM_SELECT_INDEX);
         // Steps back one character and never goes below 0.
         item_index_selected = item_index_selected - 1;
         if (item_index_selected < 0)
         {
             item_index_selected = 0;
         }
-        PlayerPrefs.SetInt("MAP_ITEM_SELECT_INDEX", item_index_selected);
+        PlayerPrefs.SetInt(constants.MAP_ITEM_SELECT_INDEX, item_index_selected);
     }
 
     /*
@@ -694,7 +694,7 @@ public class game_controller : MonoBehaviour
         }
 
         set_paging_active(index);
-        PlayerPrefs.SetInt("CURRENT_PAGE", index);
+        PlayerPrefs.SetInt(constants.CURRENT_PAGE, index);
     }
 
     public void previous_page()
@@ -807,7 +807,7 @@ public class game_controller : MonoBehaviour
         int item_in_page = get_amount_column_on_1_page() * 2;
         int item_index = page_index * item_in_page;
         unselect_items();
-        PlayerPrefs.SetInt("MAP_ITEM_SELECT_INDEX", item_index);
+        PlayerPrefs.SetInt(constants.MAP_ITEM_SELECT_INDEX, item_index);
         // Rebuilds the map so the newly saved selection is highlighted.
         init_characters();
     }
@@ -1069,15 +1069,15 @@ public class game_controller : MonoBehaviour
 
     public int get_money_unit()
     {
-        return PlayerPrefs.GetInt("DIAMOND");
+        return PlayerPrefs.GetInt(constants.MONEY);
     }
 
     public void set_money_unit(int money_unit_add)
     {
-        int money_unit_saved = PlayerPrefs.GetInt("DIAMOND");
+        int money_unit_saved = PlayerPrefs.GetInt(constants.MONEY);
         // A negative amount is a spend. Callers check the balance first, and no floor is applied
         // here.
-        PlayerPrefs.SetInt("DIAMOND", money_unit_saved + money_unit_add);
+        PlayerPrefs.SetInt(constants.MONEY, money_unit_saved + money_unit_add);
         update_money_UI();
     }
 
@@ -1232,13 +1232,13 @@ public class game_controller : MonoBehaviour
 
     public int get_life()
     {
-        return PlayerPrefs.GetInt("LIFE");
+        return PlayerPrefs.GetInt(constants.LIFE);
     }
 
     public void set_life(int life_add)
     {
-        int life = PlayerPrefs.GetInt("LIFE", 0);
-        PlayerPrefs.SetInt("LIFE", life + life_add);
+        int life = PlayerPrefs.GetInt(constants.LIFE, 0);
+        PlayerPrefs.SetInt(constants.LIFE, life + life_add);
         update_life_UI();
     }
 
@@ -2014,14 +2014,14 @@ public class game_controller : MonoBehaviour
 
     void play_next()
     {
-        int item_index_selected = PlayerPrefs.GetInt("MAP_ITEM_SELECT_INDEX");
+        int item_index_selected = PlayerPrefs.GetInt(constants.MAP_ITEM_SELECT_INDEX);
         int new_item_index_selected = item_index_selected + 1;
         // Wraps to the first character after the last.
         if (new_item_index_selected >= characters.Count)
         {
             new_item_index_selected = 0;
         }
-        PlayerPrefs.SetInt("MAP_ITEM_SELECT_INDEX", new_item_index_selected);
+        PlayerPrefs.SetInt(constants.MAP_ITEM_SELECT_INDEX, new_item_index_selected);
 
         play("refer_next");
     }
@@ -2039,7 +2039,7 @@ public class game_controller : MonoBehaviour
         list_data = new List<GameObject>();
         is_playing = false;
         set_game_over_buttons(false);
-        int selected_item_index = PlayerPrefs.GetInt("MAP_ITEM_SELECT_INDEX");
+        int selected_item_index = PlayerPrefs.GetInt(constants.MAP_ITEM_SELECT_INDEX);
         // The saved map index is used as given. Unlike get_character_selected, this path does no
         // range fallback.
         character selected_item = characters[selected_item_index];
@@ -3097,8 +3097,8 @@ public class game_controller : MonoBehaviour
     public void set_sound(bool status)
     {
         is_sound = status;
-        int value_saved = status ? 1 : 0;
-        PlayerPrefs.SetInt("SOUND", value_saved);
+        int value_saved = status ? constants.SOUND_ON : constants.SOUND_OFF;
+        PlayerPrefs.SetInt(constants.SOUND, value_saved);
     }
 
     public void set_music_volume(float new_music_volume)
@@ -3113,7 +3113,7 @@ public class game_controller : MonoBehaviour
             new_music_volume = 1;
         }
         music_volume = new_music_volume;
-        PlayerPrefs.SetFloat("MUSIC", new_music_volume);
+        PlayerPrefs.SetFloat(constants.MUSIC, new_music_volume);
         background_sound_instance().set_music_volume(music_volume);
     }
 
@@ -3125,9 +3125,9 @@ public class game_controller : MonoBehaviour
     void init_sound()
     {
         //check saved setting in local storage
-        is_sound = PlayerPrefs.GetInt("SOUND", 1) == 1;
+        is_sound = PlayerPrefs.GetInt(constants.SOUND, constants.SOUND_DEFAULT) == constants.SOUND_ON;
         // Defaults: sound on and music at 0.4.
-        music_volume = PlayerPrefs.GetFloat("MUSIC", 0.4f);
+        music_volume = PlayerPrefs.GetFloat(constants.MUSIC, constants.MUSIC_DEFAULT);
         background_sound_instance().set_music_volume(music_volume);
     }
 

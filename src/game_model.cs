@@ -200,10 +200,10 @@ public class game_model : MonoBehaviour
 	/// </summary>
 	public static string CHARACTER_PAID_DATA_STR{
 		get{ 
-			return PlayerPrefs.GetString ("CHARACTER_PAY");
+			return PlayerPrefs.GetString (constants.CHARACTER_PAY);
 		}
 		set{
-			PlayerPrefs.SetString ("CHARACTER_PAY",value);
+			PlayerPrefs.SetString (constants.CHARACTER_PAY,value);
 		}
 	}
 
@@ -217,8 +217,8 @@ public class game_model : MonoBehaviour
 		List<character> list_character = new List<character> ();
 		string json = CHARACTER_PAID_DATA_STR;
 
-		if (json.Contains ('|'.ToString ())) {
-			string[] newcmp = json.Split ('|');
+		if (json.Contains (constants.CHARACTER_PAY_DIVIDE.ToString ())) {
+			string[] newcmp = json.Split (constants.CHARACTER_PAY_DIVIDE);
 			for(int i=0;i<list_current_characters.Count;i++)
 			{
 				// Characters past the end of the saved list keep their current is_bought value.
@@ -247,8 +247,8 @@ public class game_model : MonoBehaviour
 		string json = CHARACTER_PAID_DATA_STR;
 		List<string> saved_list_string = new List<string>();
 
-		if (json.Contains ('|'.ToString ())) {
-			string[] newcmp = json.Split ('|');
+		if (json.Contains (constants.CHARACTER_PAY_DIVIDE.ToString ())) {
+			string[] newcmp = json.Split (constants.CHARACTER_PAY_DIVIDE);
 			saved_list_string = new List<string> (newcmp);
 		} 
 
@@ -268,7 +268,7 @@ public class game_model : MonoBehaviour
 		string new_json = string.Empty;
 		foreach (string str in saved_list_string) 
 		{
-			new_json += str + '|';
+			new_json += str + constants.CHARACTER_PAY_DIVIDE;
 		}
 		// Drops the trailing '|' left by the loop.
 		new_json = new_json.Substring (0, new_json.Length-1);

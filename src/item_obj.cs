@@ -36,7 +36,7 @@ public class item_obj : MonoBehaviour, IPointerDownHandler
 		} else {
 			game_controller.play ("refer_map_item");
 		}
-		PlayerPrefs.SetInt ("MAP_ITEM_SELECT_INDEX", this.index);
+		PlayerPrefs.SetInt (constants.MAP_ITEM_SELECT_INDEX, this.index);
 		game_controller.update_paging_active ();
 	}
 
