@@ -529,7 +529,7 @@ public class game_controller : MonoBehaviour
         int in_row_item = get_amount_columns();
         // Each column takes item_height plus a 20 px gap, plus one trailing gap. Example: 25 × 220
         // + 20 = 5520 px.
-        float container_width = in_row_item * (item_height + 20) + 20;
+        float container_width = in_row_item * (item_height + constants.MAP_ITEM_PADDING) + constants.MAP_ITEM_PADDING;
         // sizeDelta is the extra width beyond the panel's own rect, which makes the container
         // scrollable.
         map_container.GetComponent<RectTransform>().sizeDelta = new Vector2(container_width - map_container_rect.width, 0);
@@ -538,7 +538,7 @@ public class game_controller : MonoBehaviour
 
         // Items are centred on the container, so the first column starts at half its width to the
         // left plus the gap.
-        float x_center = -(container_width) / 2 + item_height / 2 + 20f;
+        float x_center = -(container_width) / 2 + item_height / 2 + constants.MAP_ITEM_PADDING;
         float y_top = item_height / 2 + 10;
         float y_bottom = -item_height / 2 - 10;
         for (int i = 0; i < in_row_item; ++i)
@@ -565,7 +565,7 @@ public class game_controller : MonoBehaviour
 
             list_map_items.Add(item_bottom_clone);
 
-            x_center += item_height + 20;
+            x_center += item_height + constants.MAP_ITEM_PADDING;
         }
     }
 
@@ -581,7 +581,7 @@ public class game_controller : MonoBehaviour
 
         // Column pitch on the visible viewport is item height plus the 20 px gap. Example: 460 px
         // tall gives 220 px per column.
-        float item_height = (panel_rect.rect.height - 60) / 2 + 20;
+        float item_height = (panel_rect.rect.height - 60) / 2 + constants.MAP_ITEM_PADDING;
 
         // Floor counts only whole columns. Example: a 1400 px wide viewport fits 6 columns.
         return (int)Mathf.Floor(map_container_rect.width / item_height);
@@ -616,7 +616,7 @@ public class game_controller : MonoBehaviour
         int amount_page_item = get_amount_page();
 
         // Page dots are item_height square with 5 px gaps. Example: 5 dots of 20 px give 120 px.
-        float container_width = amount_page_item * item_height + (amount_page_item - 1) * 5;
+        float container_width = amount_page_item * item_height + (amount_page_item - 1) * constants.PAGING_ITEM_PADDING;
 
         // Centres the dot row inside the navigation panel.
         float x_center_page = -panel_container_rect.width / 2 + (panel_container_rect.width - container_width) / 2 + item_height / 2;
@@ -633,7 +633,7 @@ public class game_controller : MonoBehaviour
 
             list_paging.Add(item_clone);
 
-            x_center_page += item_height + 5;
+            x_center_page += item_height + constants.PAGING_ITEM_PADDING;
         }
 
         scroll_rect_event s_re = (map_scrollview.GetComponent("scroll_rect_event") as scroll_rect_event);
@@ -650,12 +650,12 @@ public class game_controller : MonoBehaviour
     {
         float item_height = (map_container_size.height - 60) / 2;
         int in_row_item = get_amount_columns();
-        float container_width = in_row_item * (item_height + 20) + 20;
+        float container_width = in_row_item * (item_height + constants.MAP_ITEM_PADDING) + constants.MAP_ITEM_PADDING;
         // The page's first column is the page index times columns per page.
         int item_index = page_index * get_amount_column_on_1_page();
 
         // Example: page 2 with 6 columns and 220 px pitch gives an offset of −2640 px.
-        float container_left = -item_index * (item_height + 20);
+        float container_left = -item_index * (item_height + constants.MAP_ITEM_PADDING);
         return container_left;
     }
 
@@ -891,7 +891,7 @@ public class game_controller : MonoBehaviour
                             video_btn_popup_obj.init(child_item.gameObject, child_item.get_buy_btn_obj(), false, "refer_shop");
                             helper.get_child(child_item.get_buy_btn_obj(), "price_txt").GetComponent<Text>().text = string_localized.free().ToUpper();
                             helper.get_child(child_item_container.transform.GetChild(z).gameObject, "loading_txt").GetComponent<Text>().text = string_localized.preparing();
-                            helper.get_child(child_item_container.transform.GetChild(z).gameObject, "unit_txt").GetComponent<Text>().text = "X" + Mathf.RoundToInt(10f);
+                            helper.get_child(child_item_container.transform.GetChild(z).gameObject, "unit_txt").GetComponent<Text>().text = "X" + Mathf.RoundToInt(constants.BONUS_VIDEO * constants.RATE_USD_UNIT);
                             break;
                         case 1:
                             child_item.get_buy_btn_obj().GetComponent<Button>().onClick.AddListener(IAP.instance().cong_buy_1_usd);
@@ -1140,7 +1140,7 @@ public class game_controller : MonoBehaviour
         bonus_popup_clone.transform.localPosition = new Vector3(0, 0, 0);
         bonus_obj bonus_success = bonus_popup_clone.GetComponent<bonus_obj>();
         // Example: a bonus value of 0.5 gives 50 diamonds.
-        bonus_success.amount = Mathf.RoundToInt(constants.NEW_USER_BONUS_UNIT_VALUE * 100f);
+        bonus_success.amount = Mathf.RoundToInt(constants.NEW_USER_BONUS_UNIT_VALUE * constants.RATE_USD_UNIT);
         bonus_success.message = "WELCOME!" + "\n" + string_localized.gifts_are_yours_().ToUpper();
         set_money_unit(bonus_success.amount);
     }
@@ -1181,7 +1181,7 @@ public class game_controller : MonoBehaviour
     {
         result re;
         // Example: a price of 0.99 costs 99 diamonds.
-        int price_unit = Mathf.RoundToInt(fd.price_usd * 100);
+        int price_unit = Mathf.RoundToInt(fd.price_usd * constants.RATE_USD_UNIT);
         if (is_enought_money(price_unit))
         {
             set_money_unit(-price_unit);
@@ -1502,7 +1502,7 @@ public class game_controller : MonoBehaviour
                 switch (index)
                 {
                     case 0:
-                        amount_unit = Mathf.RoundToInt(4f);
+                        amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_1 * constants.RATE_USD_UNIT);
                         unit_txt.GetComponent<Text>().text = "X" + amount_unit;
                         get_btn.GetComponent<Button>().onClick.AddListener(delegate ()
                         {
@@ -1518,7 +1518,7 @@ public class game_controller : MonoBehaviour
 
                         break;
                     case 1:
-                        amount_unit = Mathf.RoundToInt(5f);
+                        amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_2 * constants.RATE_USD_UNIT);
                         unit_txt.GetComponent<Text>().text = "X" + amount_unit;
                         get_btn.GetComponent<Button>().onClick.AddListener(delegate ()
                         {
@@ -1532,7 +1532,7 @@ public class game_controller : MonoBehaviour
 
                         break;
                     case 2:
-                        amount_unit = Mathf.RoundToInt(6f);
+                        amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_3 * constants.RATE_USD_UNIT);
                         unit_txt.GetComponent<Text>().text = "X" + amount_unit;
                         get_btn.GetComponent<Button>().onClick.AddListener(delegate ()
                         {
@@ -1546,7 +1546,7 @@ public class game_controller : MonoBehaviour
 
                         break;
                     case 3:
-                        amount_unit = Mathf.RoundToInt(8f);
+                        amount_unit = Mathf.RoundToInt(constants.DAILY_REWARD_PRICE_DAY_4_PLUS * constants.RATE_USD_UNIT);
                         unit_txt.GetComponent<Text>().text = "X" + amount_unit;
                         get_btn.GetComponent<Button>().onClick.AddListener(delegate ()
                         {
@@ -1574,7 +1574,7 @@ public class game_controller : MonoBehaviour
             {
 
                 video_btn_popup_obj.init(gift_popup_clone, gift_popup_clone.transform.GetChild(i).gameObject, false, "refer_gift");
-                string amount_str = string_localized.free() + " x" + Mathf.RoundToInt(10f);
+                string amount_str = string_localized.free() + " x" + Mathf.RoundToInt(constants.BONUS_VIDEO * constants.RATE_USD_UNIT);
                 helper.get_child(gift_popup_clone.transform.GetChild(i).gameObject, "amount_txt").GetComponent<Text>().text = amount_str;
             }
             if (gift_popup_clone.transform.GetChild(i).transform.name.Equals("message_txt"))
@@ -2046,7 +2046,7 @@ public class game_controller : MonoBehaviour
 
         //base
         float y_base_zero = -0.6f;
-        float part_padding = 0.03f;
+        float part_padding = constants.PUZZLE_DISTANCE;
         float part_padding_shadow = part_padding / 3;
 
         float puzzle_scale_size = 0.65f;
@@ -2698,7 +2698,7 @@ public class game_controller : MonoBehaviour
 
         // The win bonus is stored in diamonds, at 100 diamonds per unit of WIN_BONUS. Example:
         // 0.05 gives 5. The same number of coin sprites rise in effect_money_earn.
-        last_win_bonus = Mathf.RoundToInt(constants.WIN_BONUS() * 100);
+        last_win_bonus = Mathf.RoundToInt(constants.WIN_BONUS() * constants.RATE_USD_UNIT);
         effect_money_earn(last_win_bonus);
         //only fall effect
         is_need_check_complete_effect_game_over = true;
@@ -2931,7 +2931,7 @@ public class game_controller : MonoBehaviour
                 {
                     // Help costs 1 diamond per piece. is_help_paid makes repeat hints for that
                     // piece free.
-                    int price_unit = Mathf.RoundToInt(1f);
+                    int price_unit = Mathf.RoundToInt(constants.HELP_PRICE * constants.RATE_USD_UNIT);
 
                     if (!is_enought_money(price_unit))
                     {
@@ -3340,7 +3340,7 @@ public class game_controller : MonoBehaviour
             // The counter goes up on every finished round while playing and resets only when an ad
             // is actually offered. If no network is ready, the next ready round after the fifth
             // shows one.
-            if (count_interstitial >= 5 && is_interstitial_ready)
+            if (count_interstitial >= constants.AMOUNT_GAME_SUCCESS_FOR_SHOW_INTERSTITIAL && is_interstitial_ready)
             {
                 // The counter resets before the remove-ads check, so rounds played after ads are
                 // removed still restart the count of five.
@@ -3581,7 +3581,7 @@ public class game_controller : MonoBehaviour
         }
         else
         {
-            value = Mathf.RoundToInt(10f);
+            value = Mathf.RoundToInt(constants.BONUS_VIDEO * constants.RATE_USD_UNIT);
             set_money_unit(value);
         }
         bonus_popup_clone = Instantiate(bonus_popup, GUI.transform);

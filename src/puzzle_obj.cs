@@ -187,7 +187,7 @@ public class puzzle_obj : MonoBehaviour , IBeginDragHandler, IDragHandler, IEndD
                 float dx = Mathf.Abs(this.gameObject.transform.position.x - gameObject_shadow.gameObject.transform.position.x);
                 float dy = Mathf.Abs(this.gameObject.transform.position.y - gameObject_shadow.gameObject.transform.position.y);
 
-                return (dx <= 0.1f) && (dy <= 0.1f);
+                return (dx <= constants.COMPLETE_DISTANCE_DIFFER) && (dy <= constants.COMPLETE_DISTANCE_DIFFER);
                
             }
         }

@@ -23,8 +23,8 @@ public class remove_ads : MonoBehaviour {
 
     public static int price_unit
     {
-        // Evaluates to 499: 500 rounds to 500, minus 1.
-        get { return Mathf.RoundToInt(500f) - 1;  }
+        // One diamond under REMOVE_ADS_PRICE at RATE_USD_UNIT: 499.
+        get { return Mathf.RoundToInt(constants.REMOVE_ADS_PRICE * constants.RATE_USD_UNIT) - 1;  }
     }
 
     public static void work() {

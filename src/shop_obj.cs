@@ -116,9 +116,8 @@ public class  shop_obj : MonoBehaviour
 				video_btn_popup_obj.init(gameObject, gameObject.transform.GetChild(i).transform.gameObject, false, "refer_buy_character");
 
 				GameObject amount_txt = helper.get_child(gameObject.transform.GetChild(i).transform.gameObject, "amount_txt");
-				// Mathf.RoundToInt(10) is just 10, so the label reads as the free text followed by
-				// " x10".
-				string sText = string_localized.free() + " x" + Mathf.RoundToInt(10);
+				// The label reads as the free text followed by the video bonus in diamonds, " x10".
+				string sText = string_localized.free() + " x" + Mathf.RoundToInt(constants.BONUS_VIDEO * constants.RATE_USD_UNIT);
 				amount_txt.GetComponent<Text>().text = sText;
 				amount_txt.GetComponent<Text>().color = constants.color_success();
 			}
