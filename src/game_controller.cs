@@ -2051,8 +2051,8 @@ public class game_controller : MonoBehaviour
 
         float puzzle_scale_size = 0.65f;
 
-        Vector3 shadow_position = new Vector3(0, y_base_zero, 1);
-        Vector3 shadow_position_back = new Vector3(0, y_base_zero, 2);
+        Vector3 shadow_position = new Vector3(0, y_base_zero, constants.LAYER_PLAYER_RUNNING);
+        Vector3 shadow_position_back = new Vector3(0, y_base_zero, constants.LAYER_PLAYER_SHADOW);
 
         List<Sprite> list_current_parts = selected_item.parts;
 
@@ -2068,7 +2068,7 @@ public class game_controller : MonoBehaviour
             // The base picture is scaled up by a third of the part padding. Example: 0.65 + 0.01 =
             // 0.66, which keeps its edge visible around the pieces.
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size + part_padding_shadow, puzzle_scale_size + part_padding_shadow, 1);
-            puzzle_clone.transform.position = new Vector3(0, y_base_zero, 0);
+            puzzle_clone.transform.position = new Vector3(0, y_base_zero, constants.LAYER_PLAYER_FULL);
             list_data.Add(puzzle_clone);
 
             //register piece 1 front
@@ -2083,7 +2083,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.transform.position = helper.shift_position_top(helper.shift_position_left(helper.position_from_corner_bottom_right(puzzle_clone, shadow_position), part_padding), part_padding);
             // Front pieces sit at z = 1 and shadows at z = 2, which is behind them. The base
             // picture stays at z = 0.
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 1);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_RUNNING);
             puzzle_clone.name = "puzzle_1";
             puzzle_obj puzzle_state_1 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_1.is_puzzle = true;
@@ -2097,7 +2097,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_top(helper.shift_position_left(helper.position_from_corner_bottom_right(puzzle_clone, shadow_position_back), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 2);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_1_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_1_shadow.is_puzzle = true;
@@ -2116,7 +2116,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_top(helper.shift_position_right(helper.position_from_corner_bottom_left(puzzle_clone, shadow_position), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 1);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_RUNNING);
             puzzle_obj puzzle_state_2 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_2.is_puzzle = true;
             puzzle_state_2.game_controler_object = this.gameObject;
@@ -2129,7 +2129,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_top(helper.shift_position_right(helper.position_from_corner_bottom_left(puzzle_clone, shadow_position_back), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 2);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_2_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_2_shadow.is_puzzle = true;
@@ -2146,7 +2146,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_bottom(helper.shift_position_left(helper.position_from_corner_top_right(puzzle_clone, shadow_position), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 1);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_RUNNING);
             puzzle_obj puzzle_state_3 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_3.is_puzzle = true;
             puzzle_state_3.game_controler_object = this.gameObject;
@@ -2159,7 +2159,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_bottom(helper.shift_position_left(helper.position_from_corner_top_right(puzzle_clone, shadow_position_back), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 2);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_3_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_3_shadow.is_puzzle = true;
@@ -2176,7 +2176,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_bottom(helper.shift_position_right(helper.position_from_corner_top_left(puzzle_clone, shadow_position), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 1);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_RUNNING);
             puzzle_obj puzzle_state_4 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_4.is_puzzle = true;
             puzzle_state_4.game_controler_object = this.gameObject;
@@ -2189,7 +2189,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.SetActive(false);
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_bottom(helper.shift_position_right(helper.position_from_corner_top_left(puzzle_clone, shadow_position_back), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 2);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_4_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_4_shadow.is_puzzle = true;
@@ -2206,7 +2206,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.SetActive(true);
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = selected_item.main;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size + part_padding_shadow, puzzle_scale_size + part_padding_shadow, 1);
-            puzzle_clone.transform.position = new Vector3(0, y_base_zero, 0);
+            puzzle_clone.transform.position = new Vector3(0, y_base_zero, constants.LAYER_PLAYER_FULL);
             list_data.Add(puzzle_clone);
 
             // go_puzzles holds only the front pieces. The middle part is added first, so
@@ -2219,7 +2219,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.SetActive(false);
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
-            puzzle_clone.transform.position = new Vector3(0, y_base_zero, 1);
+            puzzle_clone.transform.position = new Vector3(0, y_base_zero, constants.LAYER_PLAYER_RUNNING);
             puzzle_obj puzzle_state_2 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_2.is_puzzle = true;
             puzzle_state_2.game_controler_object = this.gameObject;
@@ -2233,7 +2233,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.SetActive(false);
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
-            puzzle_clone.transform.position = new Vector3(0, y_base_zero, 2);
+            puzzle_clone.transform.position = new Vector3(0, y_base_zero, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_2_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_2_shadow.is_puzzle = true;
@@ -2252,7 +2252,7 @@ public class game_controller : MonoBehaviour
             // The top part is placed with its bottom-left corner on the middle part's top-left
             // corner, then shifted up twice by part_padding. That gives a 0.06 gap.
             puzzle_clone.transform.position = helper.shift_position_top(helper.shift_position_top(helper.position_from_corner_bottom_left(puzzle_clone, helper.get_corner_top_left(go_puzzles[0])), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 1);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_RUNNING);
             puzzle_obj puzzle_state_1 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_1.is_puzzle = true;
             puzzle_state_1.game_controler_object = this.gameObject;
@@ -2267,7 +2267,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_top(helper.shift_position_top(helper.position_from_corner_bottom_left(puzzle_clone, helper.get_corner_top_left(go_puzzles[0])), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 2);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_1_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_1_shadow.is_puzzle = true;
@@ -2284,7 +2284,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_bottom(helper.shift_position_bottom(helper.position_from_corner_top_left(puzzle_clone, helper.get_corner_bottom_left(go_puzzles[0])), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 1);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_RUNNING);
             puzzle_obj puzzle_state_3 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_3.is_puzzle = true;
             puzzle_state_3.game_controler_object = this.gameObject;
@@ -2299,7 +2299,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_bottom(helper.shift_position_bottom(helper.position_from_corner_top_left(puzzle_clone, helper.get_corner_bottom_left(go_puzzles[0])), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 2);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_3_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_3_shadow.is_puzzle = true;
@@ -2325,7 +2325,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.SetActive(true);
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = selected_item.main;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size + part_padding_shadow, puzzle_scale_size + part_padding_shadow, 1);
-            puzzle_clone.transform.position = new Vector3(0, y_base_zero, 0);
+            puzzle_clone.transform.position = new Vector3(0, y_base_zero, constants.LAYER_PLAYER_FULL);
             list_data.Add(puzzle_clone);
 
             List<GameObject> go_puzzles = new List<GameObject>();
@@ -2336,7 +2336,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.SetActive(false);
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
-            puzzle_clone.transform.position = new Vector3(0, y_base_zero, 1);
+            puzzle_clone.transform.position = new Vector3(0, y_base_zero, constants.LAYER_PLAYER_RUNNING);
             puzzle_obj puzzle_state_2 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_2.is_puzzle = true;
             puzzle_state_2.game_controler_object = this.gameObject;
@@ -2350,7 +2350,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.SetActive(false);
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
-            puzzle_clone.transform.position = new Vector3(0, y_base_zero, 2);
+            puzzle_clone.transform.position = new Vector3(0, y_base_zero, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_2_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_2_shadow.is_puzzle = true;
@@ -2367,7 +2367,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_left(helper.shift_position_left(helper.position_from_corner_bottom_right(puzzle_clone, helper.get_corner_bottom_left(go_puzzles[0])), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 1);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_RUNNING);
             puzzle_obj puzzle_state_1 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_1.is_puzzle = true;
             puzzle_state_1.game_controler_object = this.gameObject;
@@ -2382,7 +2382,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_left(helper.shift_position_left(helper.position_from_corner_bottom_right(puzzle_clone, helper.get_corner_bottom_left(go_puzzles[0])), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 2);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_1_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_1_shadow.is_puzzle = true;
@@ -2399,7 +2399,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_right(helper.shift_position_right(helper.position_from_corner_bottom_left(puzzle_clone, helper.get_corner_bottom_right(go_puzzles[0])), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 1);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_RUNNING);
             puzzle_obj puzzle_state_3 = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_3.is_puzzle = true;
             puzzle_state_3.game_controler_object = this.gameObject;
@@ -2415,7 +2415,7 @@ public class game_controller : MonoBehaviour
             puzzle_clone.GetComponent<SpriteRenderer>().sprite = puzzle_sprite;
             puzzle_clone.transform.localScale = new Vector3(puzzle_scale_size, puzzle_scale_size, 1);
             puzzle_clone.transform.position = helper.shift_position_right(helper.shift_position_right(helper.position_from_corner_bottom_left(puzzle_clone, helper.get_corner_bottom_right(go_puzzles[0])), part_padding), part_padding);
-            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, 2);
+            puzzle_clone.transform.position = helper.set_vector3_z(puzzle_clone.transform.position, constants.LAYER_PLAYER_SHADOW);
             puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
             puzzle_obj puzzle_state_3_shadow = puzzle_clone.GetComponent<puzzle_obj>();
             puzzle_state_3_shadow.is_puzzle = true;
@@ -2448,7 +2448,7 @@ public class game_controller : MonoBehaviour
         puzzle_clone.SetActive(true);
         puzzle_clone.GetComponent<SpriteRenderer>().sprite = list_numbers_selected[rn];
         puzzle_clone.transform.localScale = new Vector3(number_scale_size, number_scale_size, 1);
-        puzzle_clone.transform.localPosition = new Vector3(left_n_x_1, top_n_y_1, 1);
+        puzzle_clone.transform.localPosition = new Vector3(left_n_x_1, top_n_y_1, constants.LAYER_PLAYER_RUNNING);
         puzzle_obj puzzle_n_state_1 = puzzle_clone.GetComponent<puzzle_obj>();
         puzzle_n_state_1.is_number = true;
         puzzle_n_state_1.sound = get_number_sound(rn);
@@ -2460,7 +2460,7 @@ public class game_controller : MonoBehaviour
         puzzle_clone.SetActive(true);
         puzzle_clone.GetComponent<SpriteRenderer>().sprite = list_numbers_selected[rn];
         puzzle_clone.transform.localScale = new Vector3(number_scale_size, number_scale_size, 1);
-        puzzle_clone.transform.localPosition = new Vector3(left_n_x_1, top_n_y_1, 2);
+        puzzle_clone.transform.localPosition = new Vector3(left_n_x_1, top_n_y_1, constants.LAYER_PLAYER_SHADOW);
         puzzle_clone.GetComponent<SpriteRenderer>().color = constants.color_puzzle_shadow();
         puzzle_n_state_1 = puzzle_clone.GetComponent<puzzle_obj>();
         puzzle_n_state_1.is_number = true;
@@ -2508,20 +2508,20 @@ public class game_controller : MonoBehaviour
             switch (current_item)
             {
                 case 0:
-                    position_1 = new Vector3(left_a_x_1, top_a_y_1, 1);
-                    position_2 = new Vector3(left_a_x_1, top_a_y_1, 2);
+                    position_1 = new Vector3(left_a_x_1, top_a_y_1, constants.LAYER_PLAYER_RUNNING);
+                    position_2 = new Vector3(left_a_x_1, top_a_y_1, constants.LAYER_PLAYER_SHADOW);
                     break;
                 case 1:
-                    position_1 = new Vector3(left_a_x_3, top_a_y_1, 1);
-                    position_2 = new Vector3(left_a_x_3, top_a_y_1, 2);
+                    position_1 = new Vector3(left_a_x_3, top_a_y_1, constants.LAYER_PLAYER_RUNNING);
+                    position_2 = new Vector3(left_a_x_3, top_a_y_1, constants.LAYER_PLAYER_SHADOW);
                     break;
                 case 2:
-                    position_1 = new Vector3(left_a_x_2, top_a_y_2, 1);
-                    position_2 = new Vector3(left_a_x_2, top_a_y_2, 2);
+                    position_1 = new Vector3(left_a_x_2, top_a_y_2, constants.LAYER_PLAYER_RUNNING);
+                    position_2 = new Vector3(left_a_x_2, top_a_y_2, constants.LAYER_PLAYER_SHADOW);
                     break;
                 case 3:
-                    position_1 = new Vector3(left_a_x_4, top_a_y_2, 1);
-                    position_2 = new Vector3(left_a_x_4, top_a_y_2, 2);
+                    position_1 = new Vector3(left_a_x_4, top_a_y_2, constants.LAYER_PLAYER_RUNNING);
+                    position_2 = new Vector3(left_a_x_4, top_a_y_2, constants.LAYER_PLAYER_SHADOW);
                     break;
                 default:
                     break;
@@ -2817,7 +2817,7 @@ public class game_controller : MonoBehaviour
         go_clone.transform.position = go_puzzle.transform.position;
         go_clone.transform.position = helper.set_vector3_x(go_clone.transform.position, go_clone.transform.position.x + 0.3f);
         go_clone.transform.position = helper.set_vector3_y(go_clone.transform.position, go_clone.transform.position.y + 0.8f);
-        go_clone.transform.position = helper.set_vector3_z(go_clone.transform.position, 3);
+        go_clone.transform.position = helper.set_vector3_z(go_clone.transform.position, constants.LAYER_PLAYER_MARK);
 
         list_mark_success.Add(go_clone);
     }

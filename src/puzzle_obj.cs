@@ -250,7 +250,7 @@ public class puzzle_obj : MonoBehaviour , IBeginDragHandler, IDragHandler, IEndD
                 // move to target position
                 this.gameObject.transform.position = go.transform.position;
                 // z = 4 sets the placed piece back in depth.
-                this.gameObject.transform.position = helper.set_vector3_z(this.gameObject.transform.position, 4f);
+                this.gameObject.transform.position = helper.set_vector3_z(this.gameObject.transform.position, constants.LAYER_PLAYER_COMPLETE);
 
                 // set complete and remove all event
                 Destroy(this.gameObject.GetComponent<Rigidbody2D>()); // remove component
