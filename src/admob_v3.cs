@@ -124,7 +124,7 @@ public class admob_v3 : MonoBehaviour {
 
         AdRequest ad_request = get_ad_request_with_test_devices_and_COPPA_child();
 
-        bannerView.OnAdFailedToLoad += (EventHandler<AdFailedToLoadEventArgs>)onbannerview_fail_to_load;
+        bannerView.OnAdFailedToLoad += onbannerview_fail_to_load;
         bannerView.OnAdLoaded += onbannerview_loaded;
         // Load the banner with the request.
         bannerView.LoadAd(ad_request);

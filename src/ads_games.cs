@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -42,8 +41,7 @@ public class ads_games : MonoBehaviour {
             }
 
 
-            List<string> l = new List<string>(s.Split('|'));
-            return l;
+            return new List<string>(s.Split('|'));
         }
         set         {
            
@@ -93,8 +91,7 @@ public class ads_games : MonoBehaviour {
         get
         {
 
-            string os;
-            os = helper.is_ios ? "ios_app_store" : "android_chplay";
+            string os = helper.is_ios ? "ios_app_store" : "android_chplay";
             string language = string_localized.language_selected;
 
             return Resources.Load<Sprite>(string.Format("ads/{0}/{1}", os,language));
@@ -211,8 +208,7 @@ public class ads_games : MonoBehaviour {
             if (rr.is_success)
             {
                 helper.LOG_EDITOR(rr.data);
-                api_result ar;
-                ar = JsonUtility.FromJson<api_result>(rr.data);
+                api_result ar = JsonUtility.FromJson<api_result>(rr.data);
 
                 if (ar.is_success)
                 {
@@ -257,23 +253,22 @@ public class ads_games : MonoBehaviour {
 
 
 
-        List<game> n = new List<game>();
+        list = new List<game>();
 
-        n.Add(new game("com.alphabet.princess", "Alphabet Princess ABC", string.Empty, "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
-        n.Add(new game("com.mega.two", "Racing Climb Mountain", string.Empty, "Race & climb the mountain! One of the craziest & most fun climb hill games."));
-        n.Add(new game("com.alphabet.puzzleforkidspro", "Alphabet Puzzle For Kids PRO ABC", string.Empty, "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
-        n.Add(new game("com.alphabet.puzzleanimals", "Alphabet Puzzle Animals ABC", "https://itunes.apple.com/us/app/alphabet-puzzle-animals/id1293770783", "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
-        n.Add(new game("com.alphabet.puzzleseaanimals", "Alphabet Puzzle Sea Animals ABC", string.Empty, "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
-        n.Add(new game("com.alphabet.puzzledinosaur", "Alphabet Puzzle Dinosaur ABC", string.Empty, "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
-        n.Add(new game("com.mega.four", "Special Forces vs Zombies", string.Empty, "This is new type of defense games. Be careful!! It is very addicted!!"));
-        n.Add(new game("com.mega.one", "Facing Zombie", string.Empty, "The Apocalypse Zombie Slider"));
-        n.Add(new game("com.mega.three", "Super Basketball 3D", string.Empty, "Dribble, shoot, score, WIN! Grab the ball and take on the world with BASKETBALL STARS."));
+        list.Add(new game("com.alphabet.princess", "Alphabet Princess ABC", string.Empty, "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
+        list.Add(new game("com.mega.two", "Racing Climb Mountain", string.Empty, "Race & climb the mountain! One of the craziest & most fun climb hill games."));
+        list.Add(new game("com.alphabet.puzzleforkidspro", "Alphabet Puzzle For Kids PRO ABC", string.Empty, "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
+        list.Add(new game("com.alphabet.puzzleanimals", "Alphabet Puzzle Animals ABC", "https://itunes.apple.com/us/app/alphabet-puzzle-animals/id1293770783", "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
+        list.Add(new game("com.alphabet.puzzleseaanimals", "Alphabet Puzzle Sea Animals ABC", string.Empty, "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
+        list.Add(new game("com.alphabet.puzzledinosaur", "Alphabet Puzzle Dinosaur ABC", string.Empty, "Good game for baby/kids to learn the alphabet. Learning ABC with fun puzzles"));
+        list.Add(new game("com.mega.four", "Special Forces vs Zombies", string.Empty, "This is new type of defense games. Be careful!! It is very addicted!!"));
+        list.Add(new game("com.mega.one", "Facing Zombie", string.Empty, "The Apocalypse Zombie Slider"));
+        list.Add(new game("com.mega.three", "Super Basketball 3D", string.Empty, "Dribble, shoot, score, WIN! Grab the ball and take on the world with BASKETBALL STARS."));
         
        
 
         
 
-        list = n;
         is_check_with_server = false;
       
     }
@@ -285,8 +280,8 @@ public class ads_games : MonoBehaviour {
     public static void begin_async() {
         update_list();
 
-        game_controller go = game_controller.instance();
-        go.gameObject.AddComponent<ads_games>();
+        game_controller gc = game_controller.instance();
+        gc.gameObject.AddComponent<ads_games>();
     }
     void Start()
     {

@@ -54,10 +54,7 @@ public class constants{
     * 2: coefficient
     */
     public const float PUZZLE_DISTANCE = 0.03f;//khoang cachs de cac mauh puzzle bat den diem va hien ro
-    /// <summary>
-    /// Static rather than const because a method call is not a constant expression; the value is 3.
-    /// </summary>
-    public static int PUZZLE_DISTANCE_PIXEL = Mathf.RoundToInt(3);//khoang cachs de cac mauh puzzle bat den diem va hien ro
+    public const int PUZZLE_DISTANCE_PIXEL = 3;//khoang cachs de cac mauh puzzle bat den diem va hien ro
 
     public const int RATE_USD_UNIT = 100;//1$ ăn bao nhiêu unit
     /// <summary>
@@ -113,7 +110,7 @@ public class constants{
     public static Color color_paging_deactive() {
         string _code = "#272727";
         Color color;
-        bool a = ColorUtility.TryParseHtmlString(_code, out color);
+        ColorUtility.TryParseHtmlString(_code, out color);
         return color;
     }
 
@@ -121,54 +118,54 @@ public class constants{
         // RRGGBBAA form: black with alpha 0x78 = 120/255, about 47% opacity.
         string _code = "#00000078";
         Color color;
-        bool a = ColorUtility.TryParseHtmlString(_code, out color);
+        ColorUtility.TryParseHtmlString(_code, out color);
         return color;
     }
 
     public static Color color_success() {
         string _code = "#4CAF50";
         Color color;
-        bool a = ColorUtility.TryParseHtmlString(_code, out color);
+        ColorUtility.TryParseHtmlString(_code, out color);
         return color;
     }
 
     public static Color color_failure() {
         string _code = "#F44336";
         Color color;
-        bool a = ColorUtility.TryParseHtmlString(_code, out color);
+        ColorUtility.TryParseHtmlString(_code, out color);
         return color;
     }
 
     public static Color color_main() {
         string _code = "#3F51B5";
         Color color;
-        bool a = ColorUtility.TryParseHtmlString(_code, out color);
+        ColorUtility.TryParseHtmlString(_code, out color);
         return color;
     }
 
     public static Color color_title() {
         string _code = "#FFDA00";
         Color color;
-        bool a = ColorUtility.TryParseHtmlString(_code, out color);
+        ColorUtility.TryParseHtmlString(_code, out color);
         return color;
     }
 
     public static Color color_button_text() {
         string _code = "#000000";
         Color color;
-        bool a = ColorUtility.TryParseHtmlString(_code, out color);
+        ColorUtility.TryParseHtmlString(_code, out color);
         return color;
     }
     public static Color color_button_description() {
         string _code = "#8bc34a";
         Color color;
-        bool a = ColorUtility.TryParseHtmlString(_code, out color);
+        ColorUtility.TryParseHtmlString(_code, out color);
         return color;
     }
     public static Color color_btn_on_background() {
         string _code = "#000000";
         Color color;
-        bool a = ColorUtility.TryParseHtmlString(_code, out color);
+        ColorUtility.TryParseHtmlString(_code, out color);
         return color;
     }
 
@@ -221,6 +218,6 @@ public class constants{
     /// <summary>
     /// 10 units matches BONUS_VIDEO (0.1 USD * 100).
     /// </summary>
-    public static product product_free_video = new product("free_video",Mathf.RoundToInt(10),"FREE");
+    public static product product_free_video = new product("free_video",10,"FREE");
     public static product product_1_usd_beginner = new product("1usd_beginner",1,"...");
 }

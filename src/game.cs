@@ -83,8 +83,7 @@ public class game
             return false;
         }
         game c = (game)obj;
-        bool b = c.id_bundle.Equals(this.id_bundle);
-        return b;
+        return c.id_bundle.Equals(this.id_bundle);
     }
 
 

@@ -389,10 +389,8 @@ public class game_controller : MonoBehaviour
         // Falls back to alphabets_1 when the saved id matches no feature entry. The numbers lookup
         // below falls back to numbers_1 in the same way.
         string id_code = PlayerPrefs.GetString(constants.FEATURE_ALPHABET_SELECTED, constants.FEATURE_ALPHABET_DEFAULT);
-        IEnumerator enumerator = game_data_instance.list_feature_settings().GetEnumerator();
-        while (enumerator.MoveNext())
+        foreach (feature_data item in game_data_instance.list_feature_settings())
         {
-            feature_data item = (feature_data)enumerator.Current;
             if (item.id_code.Equals(id_code))
             {
                 return item.list_data;
@@ -406,10 +404,8 @@ public class game_controller : MonoBehaviour
     {
 
         string id_code = PlayerPrefs.GetString(constants.FEATURE_NUMBER_SELECTED, constants.FEATURE_NUMBER_DEFAULT);
-        IEnumerator enumerator = game_data_instance.list_feature_settings().GetEnumerator();
-        while (enumerator.MoveNext())
+        foreach (feature_data item in game_data_instance.list_feature_settings())
         {
-            feature_data item = (feature_data)enumerator.Current;
             if (item.id_code.Equals(id_code))
             {
                 return item.list_data;
@@ -1029,7 +1025,7 @@ public class game_controller : MonoBehaviour
         bonus_success.message = string_localized.successful_purchase__diamonds_credited_() + "\n" + string_localized.thank_you().ToUpper();
 
         sound_effect_level_complete();
-        analytics.FINANCIAL("diamond", product_data.id_store.ToString() + "", "success");
+        analytics.FINANCIAL("diamond", product_data.id_store, "success");
 
         // The beginner pack is marked as bought and the shop closes.
         if (product_data.id_store.Equals(constants.product_1_usd_beginner.id_store))
@@ -1061,7 +1057,6 @@ public class game_controller : MonoBehaviour
         buy_popup_clone.gameObject.SetActive(true);
         buy_popup_clone.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 0);
         buy_popup_clone.transform.localPosition = new Vector3(0, 0, 0);
-        shop_obj so = buy_popup_clone.GetComponent<shop_obj>();
         show_back_btn(buy_popup_clone, buy_popup);
 
         top_user_money();
@@ -1283,7 +1278,6 @@ public class game_controller : MonoBehaviour
         life_exchange_popup_clone.gameObject.SetActive(true);
         life_exchange_popup_clone.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 0);
         life_exchange_popup_clone.transform.localPosition = new Vector3(0, 0, 0);
-        life_exchange_obj so = life_exchange_popup_clone.GetComponent<life_exchange_obj>();
         top_user_money();
         show_back_btn(life_exchange_popup_clone, life_exchange_popup);
 
@@ -1634,7 +1628,7 @@ public class game_controller : MonoBehaviour
         bonus_popup_clone.transform.localPosition = new Vector3(0, 0, 0);
         bonus_obj bonus_success = bonus_popup_clone.GetComponent<bonus_obj>();
         bonus_success.message = "Reward visit Youtube channel.";
-        bonus_success.amount = Mathf.RoundToInt(2f);
+        bonus_success.amount = 2;
         set_money_unit(bonus_success.amount);
         //FX here
         sound_effect_level_complete();
@@ -3307,17 +3301,17 @@ public class game_controller : MonoBehaviour
 
     admob_v3 get_admob()
     {
-        return base.gameObject.GetComponent("admob_v3") as admob_v3;
+        return gameObject.GetComponent("admob_v3") as admob_v3;
     }
 
     unity_ads get_unity_ads()
     {
-        return base.gameObject.GetComponent("unity_ads") as unity_ads;
+        return gameObject.GetComponent("unity_ads") as unity_ads;
     }
 
     applovin get_applovin()
     {
-        return base.gameObject.GetComponent("applovin") as applovin;
+        return gameObject.GetComponent("applovin") as applovin;
     }
 
 
@@ -3576,7 +3570,7 @@ public class game_controller : MonoBehaviour
         if (last_video_reward_type == TYPE_VIDEO_REWARD.LIFE)
         {
             // A watched video gives 10 lives or 10 diamonds, depending on the stored reward kind.
-            value = Mathf.RoundToInt(10f);
+            value = 10;
             set_life(value);
         }
         else

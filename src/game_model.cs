@@ -46,8 +46,6 @@ public class game_model : MonoBehaviour
 	{
 		List<Sprite> list = new List<Sprite> ();
 
-		int x = Mathf.RoundToInt (sprite_data.textureRect.x);
-
 		//Split 1 top
 		Rect rect = new Rect (0, (int)sprite_data.rect.height/3*2, (int)sprite_data.rect.width, (int)sprite_data.rect.height/3);
 		Sprite sprite_with_rect = Sprite.Create (sprite_data.texture, rect, new Vector2(0.5f, 0.5f));
@@ -75,8 +73,6 @@ public class game_model : MonoBehaviour
 		List<Sprite> list = new List<Sprite> ();
 
 		print (sprite_data.textureRect);
-		int y = Mathf.RoundToInt (sprite_data.textureRect.y);
-
 		//Split 1 left
 		Rect rect = new Rect (0, 0, (int)sprite_data.rect.width/3, (int)sprite_data.rect.height);
 		Sprite sprite_with_rect = Sprite.Create (sprite_data.texture, rect, new Vector2(0.5f, 0.5f));

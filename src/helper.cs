@@ -207,8 +207,6 @@ public class helper : MonoBehaviour
 		return color;
 	}
 
-	private static int amount_pixed_border = constants.PUZZLE_DISTANCE_PIXEL;
-
 	//child
 	public static GameObject get_child(GameObject parent, string child_name)
 	{
@@ -234,8 +232,7 @@ public class helper : MonoBehaviour
 
 	public static bool is_ios{
 		get{ 
-			bool is_ios = false;
-			return is_ios;
+			return false;
 		}
 	}
 
@@ -244,18 +241,13 @@ public class helper : MonoBehaviour
 	/// </summary>
 	public static bool is_android{
 		get{ 
-			bool is_android = false;
-
-			is_android = true;
-
-			return is_android;
+			return true;
 		}
 	}
 
 	public static bool is_editor{
 		get{
-			bool is_editor = false;
-			return is_editor;
+			return false;
 		}
 	}
 

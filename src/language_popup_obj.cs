@@ -67,7 +67,7 @@ public class language_popup_obj : MonoBehaviour
 			}
 
 			if (this.gameObject.transform.GetChild (i).transform.name.Contains("back_btn")) {
-				helper.get_child (this.gameObject.transform.GetChild (i).gameObject, "text_txt").GetComponent<Text> ().text = string_localized.home();;
+				helper.get_child (this.gameObject.transform.GetChild (i).gameObject, "text_txt").GetComponent<Text> ().text = string_localized.home();
 			}
 
 			// Matches any child whose name contains "Button"; each match takes the next language,
