@@ -33,12 +33,12 @@ public class ads_1_data : MonoBehaviour {
         /// child flag, Unity Android, Unity iOS, three Android units, three iOS units, AppLovin
         /// key, banner side.
         /// </summary>
-        public ads_game_data(string game_id, bool IS_FOR_CHILD_COPPA, string unity_adnroid, string unity_ios, string admob_android_banner, string admob_android_interstitial, string admob_android_video, string admob_ios_banner, string admob_ios_interstitial, string admob_ios_video, string applovin_key,bool is_banner_bottom)
+        public ads_game_data(string game_id, bool IS_FOR_CHILD_COPPA, string unity_android, string unity_ios, string admob_android_banner, string admob_android_interstitial, string admob_android_video, string admob_ios_banner, string admob_ios_interstitial, string admob_ios_video, string applovin_key,bool is_banner_bottom)
         {
 
             this.game_id = game_id; // bundle
             this.IS_FOR_CHILD_COPPA = IS_FOR_CHILD_COPPA;
-            unity_android = unity_adnroid;
+            this.unity_android = unity_android;
             this.unity_ios = unity_ios;
             this.admob_android_banner = admob_android_banner;
             this.admob_android_interstitial = admob_android_interstitial;

@@ -214,11 +214,11 @@ public class game_model : MonoBehaviour
 		string json = CHARACTER_PAID_DATA_STR;
 
 		if (json.Contains (constants.CHARACTER_PAY_DIVIDE.ToString ())) {
-			string[] newcmp = json.Split (constants.CHARACTER_PAY_DIVIDE);
+			string[] saved_entries = json.Split (constants.CHARACTER_PAY_DIVIDE);
 			for(int i=0;i<list_current_characters.Count;i++)
 			{
 				// Characters past the end of the saved list keep their current is_bought value.
-				if((newcmp.Length>i)&&(int.Parse (newcmp[i])>0))
+				if((saved_entries.Length>i)&&(int.Parse (saved_entries[i])>0))
 				{
 					list_current_characters [i].is_bought = true;
 				}
@@ -244,8 +244,8 @@ public class game_model : MonoBehaviour
 		List<string> saved_list_string = new List<string>();
 
 		if (json.Contains (constants.CHARACTER_PAY_DIVIDE.ToString ())) {
-			string[] newcmp = json.Split (constants.CHARACTER_PAY_DIVIDE);
-			saved_list_string = new List<string> (newcmp);
+			string[] saved_entries = json.Split (constants.CHARACTER_PAY_DIVIDE);
+			saved_list_string = new List<string> (saved_entries);
 		} 
 
 		if(character_data.index>=saved_list_string.Count)

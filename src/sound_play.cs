@@ -10,16 +10,16 @@ public class sound_play : MonoBehaviour
 	public AudioClip clip;
 	public float time_wait;
 	private float time;
-	private AudioSource ass;
+	private AudioSource audio_source;
 
 	void  Start ()
 	{
 		time = Time.time;
 
-		ass = gameObject.AddComponent<AudioSource>();
+		audio_source = gameObject.AddComponent<AudioSource>();
 
-		ass.clip = clip;
-		ass.volume = 1.0f;
+		audio_source.clip = clip;
+		audio_source.volume = 1.0f;
 
 		StartCoroutine(play_sound());
 	}
@@ -28,7 +28,7 @@ public class sound_play : MonoBehaviour
 	{
 		yield return new WaitForSeconds(time_wait);
 
-		ass.Play();
+		audio_source.Play();
 	}
 
 	void  Update ()
