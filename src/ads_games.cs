@@ -140,7 +140,6 @@ public class ads_games : MonoBehaviour {
             {
                 Destroy(gameObject);
                 print("NO ADS AVAILABLE");
-                return;
             }
             return;
         }

@@ -199,7 +199,7 @@ public class helper : MonoBehaviour
 	/// </summary>
 	public static Color color_from_hex(string hex_color)
 	{
-		Color color = Color.grey;
+		Color color;
 		if (!ColorUtility.TryParseHtmlString(hex_color, out color))
 		{
 			color = Color.grey;

@@ -41,11 +41,12 @@ public class puzzle_obj : MonoBehaviour , IBeginDragHandler, IDragHandler, IEndD
     {
         // Euler z is reported in 0..360, so it is read as a turn in -180..180: a tilt past 30
         // degrees either way snaps back upright.
-        if (Mathf.DeltaAngle(0, this.transform.rotation.eulerAngles.z) > 30)
+        float tilt = Mathf.DeltaAngle(0, this.transform.rotation.eulerAngles.z);
+        if (tilt > 30)
         {
             set_vertical_original();
         }
-        else if (Mathf.DeltaAngle(0, this.transform.rotation.eulerAngles.z) < -30)
+        else if (tilt < -30)
         {
             set_vertical_original();
         }
